@@ -132,6 +132,8 @@ namespace M_CHECKMETHOD
         {
             int count = methodList.Count, countNum = 0;
 
+            if (MainForm.con.State == ConnectionState.Closed)
+                MainForm.con.Open();
             SqlTransaction sqlTransaction = MainForm.con.BeginTransaction();
 
             foreach (MethodList method in methodList)
@@ -148,8 +150,6 @@ namespace M_CHECKMETHOD
                 command.Parameters.AddRange(parameters);
                 command.CommandType = System.Data.CommandType.StoredProcedure;
                 command.Transaction = sqlTransaction;
-                if (MainForm.con.State == ConnectionState.Closed)
-                    MainForm.con.Open();
                 try
                 {
                     if (command.ExecuteNonQuery() > 0)
