@@ -100,9 +100,9 @@ namespace M_CHECKMETHOD
                 Edit("修改");
         }
 
-        private string Cell(int index)
+        private object Cell(int index)
         {
-            return editRow.Cells[index].Value as string;
+            return editRow.Cells[index].Value;
         }
 
         //空的数值按 0 计
@@ -121,17 +121,17 @@ namespace M_CHECKMETHOD
             dgvList.EndEdit();
             CheckMethod checkMethod = new CheckMethod
             {
-                MethodCode = Cell(0),
-                Nyear = Cell(1),
-                MethodName = Cell(2),
-                MethodLevel = Cell(3),
-                Entrancefee = (decimal)Number(editRow.Cells[4].Value),
-                Fixedaidfee = (decimal)Number(editRow.Cells[5].Value),
-                Maxaidfee = (decimal)Number(editRow.Cells[6].Value),
-                Aidsortcode = Cell(7),
-                Minfroportion = Number(editRow.Cells[8].Value),
-                State = Cell(9),
-                Remark = Cell(10)
+                MethodCode = Cell(0) as string,
+                Nyear = Cell(1) as string,
+                MethodName = Cell(2) as string,
+                MethodLevel = Cell(3) as string,
+                Entrancefee = (decimal)Number(Cell(4)),
+                Fixedaidfee = (decimal)Number(Cell(5)),
+                Maxaidfee = (decimal)Number(Cell(6)),
+                Aidsortcode = Cell(7) as string,
+                Minfroportion = Number(Cell(8)),
+                State = Cell(9) as string,
+                Remark = Cell(10) as string
             };
             List<MethodList> methodList = new List<MethodList>();
             foreach (DataGridViewRow row in dgvList.Rows)

@@ -136,7 +136,7 @@ void Rpc(BinaryReader r, BinaryWriter o)
                 types[i] = type.Contains("char") || type.Contains("text") ? 's' : type.Contains("int") ? 'i' : 'f';
                 o.Write(new byte[] { 0, 0, 0, 0, 1, 0 });
                 o.Write(types[i] == 's' ? new byte[] { 0xE7, 0x40, 0x1F, 9, 4, 0xD0, 0, 0x34 } : types[i] == 'i' ? new byte[] { 0x26, 4 } : new byte[] { 0x6D, 8 });
-                BVar(o, reader.GetName(i));
+                o.Write((byte)reader.GetName(i).Length); o.Write(Encoding.Unicode.GetBytes(reader.GetName(i)));
             }
             long rows = 0;
             for (; reader.Read(); rows++)
@@ -177,11 +177,6 @@ void Error(BinaryWriter o, int number, string message)
 void Done(BinaryWriter o, byte token, short status, short command, long count)
 {
     o.Write(token); o.Write(status); o.Write(command); o.Write(count);
-}
-
-void BVar(BinaryWriter o, string text)
-{
-    o.Write((byte)text.Length); o.Write(Encoding.Unicode.GetBytes(text));
 }
 
 string Str(BinaryReader r, int chars) => Encoding.Unicode.GetString(r.ReadBytes(chars * 2));
