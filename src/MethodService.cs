@@ -215,9 +215,7 @@ namespace M_CHECKMETHOD
         #region 检验审核方编码的唯一性
         public bool IsExists(string nyear, string methodCode)
         {
-            SqlParameter npara = new SqlParameter("nyear", nyear);
-            SqlParameter mp = new SqlParameter("methodCode", methodCode);
-            SqlParameter[] parameters = { npara, mp };
+            SqlParameter[] parameters = { new SqlParameter("nyear", nyear), new SqlParameter("methodCode", methodCode) };
             SqlCommand command = new SqlCommand("proc_IsExistsMethodCode", MainForm.con);
             command.CommandType = CommandType.StoredProcedure;
             command.Parameters.AddRange(parameters);
